@@ -1,0 +1,44 @@
+using UnityEngine;
+
+public class UnLockBtn : MonoBehaviour {
+
+	public int Type;
+	public GameObject NotEnough;
+	// Use this for initialization
+	void Awake () 
+	{
+	}
+	public void Unlock (GameObject Lock)
+	{
+		if (Type==1 && PlayerPrefs.GetInt ("Coins",0) >= 1000) {
+				
+			PlayerPrefs.SetInt("Coins",PlayerPrefs.GetInt("Coins",0) - 1000);
+			PlayerPrefs.SetInt("Dog1",1);
+			Lock.SetActive(false);
+			gameObject.SetActive(false);
+			print ("name " + gameObject.name);
+		}
+
+		else if (Type==2 && PlayerPrefs.GetInt ("Coins",0) >= 2500) 
+		{
+			PlayerPrefs.SetInt("Coins",PlayerPrefs.GetInt("Coins",0) - 2500);
+			PlayerPrefs.SetInt("Dog2",1);
+			Lock.SetActive(false);
+			gameObject.SetActive(false);
+		}
+		else if (Type==3 && PlayerPrefs.GetInt ("Coins",0) >= 5000) 
+		{
+			PlayerPrefs.SetInt("Coins",PlayerPrefs.GetInt("Coins",0) - 5000);
+			PlayerPrefs.SetInt("Dog3",1);
+			Lock.SetActive(false);
+			gameObject.SetActive(false);
+		}
+		else{
+			NotEnough.SetActive(true);
+		}
+	}
+	// Update is called once per frame
+	void Update () {
+	
+	}
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Has no members, so it adds no behaviour to its GameObject.
+/// </summary>
+public class ReferencedFrom : MonoBehaviour {
+}
