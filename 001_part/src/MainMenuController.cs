@@ -98,5 +98,6 @@ public class MainMenuController : MonoBehaviour {
 
 	void callAds()
 	{
+		AlternateAdCall.CallInterstitialAd("MainMenu");
 	}
 }

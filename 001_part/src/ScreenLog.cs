@@ -7,7 +7,7 @@ public class ScreenLog : MonoBehaviour {
 	public string name;
 	void Awake () 
 	{
-		TenlogixAds.logScreen(name);
+		MelrovikAds.logScreen(name);
 	}
 	
 	// Update is called once per frame

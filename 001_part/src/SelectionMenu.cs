@@ -94,7 +94,7 @@ public class SelectionMenu : MonoBehaviour
 	}
 	public void nextBtn ()
 	{
-        SelteMex.TenlogixAds.getInterestitial("Loading");
+        SelteMex.MelrovikAds.getInterestitial("Loading");
         Loading.SetActive (true);
 		Application.LoadLevel (levelName);
 	}

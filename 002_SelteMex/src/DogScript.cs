@@ -76,6 +76,7 @@ public class DogScript : MonoBehaviour {
 	}
 	void Update()
 	{
+		SliderUpdate();
 	}
 	void OnTriggerEnter(Collider col)
 	{
@@ -301,6 +302,7 @@ public class DogScript : MonoBehaviour {
 			if(Application.loadedLevel == 3 || Application.loadedLevel == 7 )
 			{
 				updateSlider = true;
+				StartCoroutine(SliderUpdateBool());
 			}	
 		audio.clip = sniff;
 			if(AppController.IsSound)

@@ -230,12 +230,12 @@ public class UIController : MonoBehaviour {
 	
 	IEnumerator ShowADSuccess(){
 		yield return new WaitForSeconds(2);
-	
+		AlternateAdCall.CallInterstitialAd("LevelSuccess");
 	}
 	
 	IEnumerator ShowADFail(){
 		yield return new WaitForSeconds(2);
-
+		AlternateAdCall.CallInterstitialAd("LevelFail");
 	}
 	
 	public void LoadNextLevel(){

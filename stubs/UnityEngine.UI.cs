@@ -1,0 +1,25 @@
+// Stand-in for Unity's UI module (UnityEngine.UI): the Image, Text and Slider values that the
+// scripts set and read; nothing is drawn.
+using System;
+
+namespace UnityEngine.UI
+{
+	public class Image : Behaviour
+	{
+		float fill = 1;
+		public Sprite sprite;
+		public float fillAmount { get { return fill; } set { fill = Math.Clamp(value, 0f, 1f); } }
+	}
+
+	public class Text : Behaviour
+	{
+		public string text;
+	}
+
+	public class Slider : Behaviour
+	{
+		float current;
+		public float maxValue = 1;
+		public float value { get { return current; } set { current = Math.Clamp(value, 0f, maxValue); } }
+	}
+}
