@@ -4,9 +4,12 @@ using System;
 using UnityEngine;
 using UnityEngine.UI;
 
-static class Program
+/// <summary>
+/// The scenes in build order, laid out as their scene files would be; the tests lay them out too.
+/// </summary>
+public static class Scenes
 {
-	static GameObject Obj(string name, GameObject parent = null, bool active = true)
+	public static GameObject Obj(string name, GameObject parent = null, bool active = true)
 	{
 		var go = new GameObject(name);
 		if (parent != null) go.transform.parent = parent.transform;
@@ -14,35 +17,36 @@ static class Program
 		return go;
 	}
 
-	static void Seconds(float seconds) { Host.Step((int)(seconds / Host.FrameTime) + 1); }
+	static T Add<T>(string name, GameObject parent = null, bool active = true) where T : Component, new()
+	{
+		return Obj(name, parent, active).AddComponent<T>();
+	}
 
-	static void Say(string what) { Console.WriteLine("> " + what); }
+	public static GameObject Panel(string name)
+	{
+		var go = Obj(name, null, false);
+		go.AddComponent<EasyTween>();
+		return go;
+	}
 
-	static LoadingTimer splash;
-	static MainMenu menu;
-	static SelectionMenu selection;
-	static GameObject levelButton, dog, thief, successPanel;
-	static UIController ui;
-
-	static void MainMenuScene()
+	public static void MainMenuScene()
 	{
 		var music = Obj("MenuMusic", null, false);
 		music.AddComponent<AudioSource>();
-		var splashObj = Obj("SplashAnim", Obj("Splash"));
-		splashObj.AddComponent<AudioSource>();
-		splash = splashObj.AddComponent<LoadingTimer>();
+		var splash = Add<LoadingTimer>("SplashAnim", Obj("Splash"));
+		splash.gameObject.AddComponent<AudioSource>();
 		splash.SoundObj = music;
 		splash.Sound = new AudioClip();
-		menu = Obj("MainMenu").AddComponent<MainMenu>();
+		var menu = Add<MainMenu>("MainMenu");
 		menu.SoundObj = music;
 		menu.PlayObj = Obj("PlayPanel");
 		menu.LoadingImg = Obj("Loading", null, false);
-		Obj("UnityAds").AddComponent<UnityAdsSample>();
+		Add<UnityAdsSample>("UnityAds");
 	}
 
-	static void LevelSelectionScene()
+	public static void LevelSelectionScene()
 	{
-		selection = Obj("SelectionMenu").AddComponent<SelectionMenu>();
+		var selection = Add<SelectionMenu>("SelectionMenu");
 		selection.LevelSelect = Obj("LevelSelect");
 		selection.DogSelection = Obj("DogSelection", null, false);
 		selection.Nextbtn = Obj("Next", null, false);
@@ -58,45 +62,49 @@ static class Program
 			selection.Circles[i] = Obj("Circle" + i, selection.DogSelection, false);
 			selection.DogsDescription[i] = Obj("Description" + i, selection.DogSelection, false);
 			selection.DogLocks[i] = Obj("DogLock" + i, selection.DogSelection, i > 0);
-			selection.UnLockBtns[i] = Obj("UnLock" + i, selection.DogSelection, i > 0);
-			var unlock = selection.UnLockBtns[i].AddComponent<UnLockBtn>();
+			var unlock = Add<UnLockBtn>("UnLock" + i, selection.DogSelection, i > 0);
 			unlock.Type = i;
 			unlock.NotEnough = Obj("NotEnough", null, false);
+			selection.UnLockBtns[i] = unlock.gameObject;
 		}
-		levelButton = Obj("Level1", selection.LevelSelect);
-		Obj("Label", levelButton).AddComponent<Text>().text = "WalkThrough";
-		var levels = Obj("Levels").AddComponent<Unlockedlevels>();
-		levels.Locks = new[] { Obj("Lock1", levelButton), Obj("Lock2", selection.LevelSelect) };
+		var levelButton = Obj("Level1", selection.LevelSelect);
+		Add<Text>("Label", levelButton).text = "WalkThrough";
+		Add<Unlockedlevels>("Levels").Locks = new[] { Obj("Lock1", levelButton), Obj("Lock2", selection.LevelSelect) };
 	}
 
-	static void WalkThroughScene()
+	/// <summary>
+	/// A level as WalkThrough lays it out: the dog, the thief hidden in the crowd (TargetItem) until
+	/// the dog sniffs him out, the in-game UI with its panels, the UIController and the GameManager.
+	/// </summary>
+	public static void LevelScene()
 	{
-		var gameManager = Obj("GameManager").AddComponent<GameManager>();
+		var gameManager = Add<GameManager>("GameManager");
 		gameManager.levelTime = 120;
 		gameManager.timerTickSound = Obj("TimerTick");
 		var inGame = Obj("UI_InGame");
-		dog = Obj("Dog");
-		dog.tag = "Player";
-		dog.AddComponent<Animation>();
-		dog.AddComponent<AudioSource>();
-		dog.AddComponent<CapsuleCollider>();
-		var dogScript = dog.AddComponent<DogScript>();
-		dogScript.gameManager = gameManager;
-		dogScript.UI_inGame = inGame;
-		dogScript.Meter = Obj("Meter", Obj("MeterBar", inGame)).AddComponent<Image>();
-		dogScript.sniffButton = Obj("Sniff", inGame);
-		dogScript.attackButton = Obj("Attack", inGame, false);
-		dogScript.jumpButton = Obj("Jump", inGame);
-		dogScript.poppup = Obj("Popup", null, false);
-		dogScript.poppupText = dogScript.poppup.AddComponent<Text>();
-		dogScript.goSound = Obj("Go").AddComponent<AudioSource>();
-		dogScript.gotitSound = Obj("GotIt").AddComponent<AudioSource>();
-		dogScript.arrow = Obj("Arrow", null, false);
-		dogScript.arrow.AddComponent<LookAt>().target = new GameObject[2];
-		var selected = Obj("SelectedDog").AddComponent<SelectedDog>();
-		selected.Dogs = new[] { Obj("Model0", dog, false), Obj("Model1", dog, false) };
+		var dogObj = Obj("Dog");
+		dogObj.tag = "Player";
+		dogObj.AddComponent<Animation>();
+		dogObj.AddComponent<AudioSource>();
+		dogObj.AddComponent<CapsuleCollider>();
+		var dog = dogObj.AddComponent<DogScript>();
+		dog.gameManager = gameManager;
+		dog.UI_inGame = inGame;
+		dog.Meter = Add<Image>("Meter", Obj("MeterBar", inGame));
+		dog.sniffButton = Obj("Sniff", inGame);
+		dog.attackButton = Obj("Attack", inGame, false);
+		dog.jumpButton = Obj("Jump", inGame);
+		dog.poppupText = Add<Text>("Popup", null, false);
+		dog.poppup = dog.poppupText.gameObject;
+		dog.DogBaG = Obj("DogBag", dogObj, false);
+		dog.goSound = Add<AudioSource>("Go");
+		dog.gotitSound = Add<AudioSource>("GotIt");
+		dog.gudjobSound = Add<AudioSource>("GoodJob");
+		dog.arrow = Obj("Arrow", null, false);
+		dog.arrow.AddComponent<LookAt>().target = new GameObject[2];
+		Add<SelectedDog>("SelectedDog").Dogs = new[] { Obj("Model0", dogObj, false), Obj("Model1", dogObj, false) };
 
-		thief = Obj("Thief");
+		var thief = Obj("Thief");
 		thief.tag = "TargetItem";
 		thief.transform.position = new Vector3(0, 0, 6);
 		Obj("Bag", thief);
@@ -112,35 +120,45 @@ static class Program
 		{
 			var waypoint = Obj("Waypoint" + i);
 			waypoint.tag = "Waypoint";
-			waypoint.transform.position = new Vector3(10 * i + 5, 0, 20);
+			waypoint.transform.position = new Vector3(20 * i, 0, 26);
 			waypoint.AddComponent<BoxCollider>().enabled = i == 0;
 			run.waypoints[i] = waypoint.transform;
 		}
 
-		ui = Obj("UIController").AddComponent<UIController>();
+		var ui = Add<UIController>("UIController");
 		ui.gameManager = gameManager;
 		ui.UI_InGame = inGame;
 		ui.CurrentLevel = 1;
 		ui.UI_LevelObjective = Obj("Objective");
-		ui.UI_PauseButton = Obj("Pause");
+		ui.UI_PauseButton = Obj("PauseButton");
+		ui.UI_PausePanel = Panel("PausePanel");
+		ui.UI_LevelCompletePanel = Panel("SuccessPanel");
+		ui.UI_LevelFailedPanel = Panel("FailedPanel");
 		ui.cctvCamera = Obj("CctvCamera", null, false);
 		ui.endCam = Obj("EndCamera", null, false);
 		ui.Loading = Obj("Loading", null, false);
-		successPanel = Obj("SuccessPanel", null, false);
-		successPanel.AddComponent<EasyTween>();
-		ui.UI_LevelCompletePanel = successPanel;
-		Obj("ButtonClickSound").AddComponent<AudioSource>();
+		ui.DefuseButton = Obj("DefuseButton", null, false);
+		ui.DefuseText = Obj("DefuseText", null, false);
+		Add<AudioSource>("ButtonClickSound");
 	}
+}
+
+static class Program
+{
+	static void Seconds(float seconds) { Host.Step((int)(seconds / Host.FrameTime) + 1); }
+
+	static void Say(string what) { Console.WriteLine("> " + what); }
 
 	static void Main()
 	{
-		Host.Scenes.Add(("MainMenu", MainMenuScene));
-		Host.Scenes.Add(("LevelSelection", LevelSelectionScene));
-		Host.Scenes.Add(("WalkThrough", WalkThroughScene));
+		Host.Scenes.Add(("MainMenu", Scenes.MainMenuScene));
+		Host.Scenes.Add(("LevelSelection", Scenes.LevelSelectionScene));
+		Host.Scenes.Add(("WalkThrough", Scenes.LevelScene));
 		Application.LoadLevel(0);
 		Seconds(1);
 
 		Say("the splash plays its animation events");
+		var splash = UnityEngine.Object.FindObjectOfType<LoadingTimer>();
 		splash.Sound1();
 		splash.Sound2();
 		splash.SlowVolume();
@@ -149,16 +167,20 @@ static class Program
 		Seconds(1);
 
 		Say("Play");
-		menu.Play();
+		UnityEngine.Object.FindObjectOfType<MainMenu>().Play();
 		Seconds(3);
 
 		Say("the WalkThrough level button, the first dog, Next");
-		selection.Click(levelButton);
+		var selection = UnityEngine.Object.FindObjectOfType<SelectionMenu>();
+		selection.Click(GameObject.Find("Level1"));
 		selection.SelectDog(0);
 		selection.nextBtn();
 		Seconds(0.1f);
 
 		Say("OK on the hint, Sniff with the thief in reach");
+		var ui = UnityEngine.Object.FindObjectOfType<UIController>();
+		var dog = GameObject.FindGameObjectWithTag("Player");
+		var thief = GameObject.Find("Thief");
 		ui.HintOK();
 		ui.DogSniff();
 		dog.SendMessage("OnTriggerStay", thief.GetComponent<Collider>());
@@ -169,7 +191,7 @@ static class Program
 		ui.DogAttack();
 		dog.SendMessage("OnCollisionEnter", new Collision { gameObject = thief });
 		Seconds(7);
-		Say("success popup shown: " + successPanel.activeSelf);
+		Say("success popup shown: " + ui.UI_LevelCompletePanel.activeSelf);
 		Say("Coins " + PlayerPrefs.GetInt("Coins") + ", UnLockedLevels " + PlayerPrefs.GetInt("UnLockedLevels")
 			+ ", LevelsUnlocked " + PlayerPrefs.GetInt("LevelsUnlocked"));
 	}

@@ -2,6 +2,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Scenes;
 
 public class FrontEndTests : World
 {
@@ -302,48 +303,22 @@ public class FrontEndTests : World
 		Shown(selected.Dogs[1]);
 	}
 
-	SelectionMenu menu;
-	GameObject levelButton;
-
-	void SelectionScene()
-	{
-		menu = Add<SelectionMenu>("SelectionMenu");
-		menu.LevelSelect = Obj("LevelSelect");
-		menu.DogSelection = Obj("DogSelection", null, false);
-		menu.Nextbtn = Obj("Next", null, false);
-		menu.Loading = Obj("Loading", null, false);
-		menu.Dogs = new GameObject[3];
-		menu.Circles = new GameObject[3];
-		menu.DogsDescription = new GameObject[3];
-		menu.DogLocks = new GameObject[3];
-		menu.UnLockBtns = new GameObject[3];
-		for (int i = 0; i < 3; i++)
-		{
-			menu.Dogs[i] = Obj("Dog", menu.DogSelection, false);
-			menu.Circles[i] = Obj("Circle", menu.DogSelection, false);
-			menu.DogsDescription[i] = Obj("Description", menu.DogSelection, false);
-			menu.DogLocks[i] = Obj("Lock", menu.DogSelection, i > 0);
-			menu.UnLockBtns[i] = Obj("UnLock", menu.DogSelection, i > 0);
-		}
-		levelButton = Obj("Level", menu.LevelSelect);
-		Obj("Label", levelButton).AddComponent<Text>().text = "Thieves";
-	}
-
 	[Fact]
 	public void Selection_menu_picks_a_level_and_an_unlocked_dog_and_loads_the_level_by_its_label()
 	{
 		Host.Scenes.Add(("MainMenu", null));
-		Host.Scenes.Add(("LevelSelection", SelectionScene));
-		Host.Scenes.Add(("Thieves", null));
+		Host.Scenes.Add(("LevelSelection", LevelSelectionScene));
+		Host.Scenes.Add(("WalkThrough", null));
 		PlayerPrefs.SetInt("Dog2", 1);
 		AppController.DogNumber = 2;
 		Application.LoadLevel(1);
 		Host.Step(2);
+		var menu = UnityEngine.Object.FindObjectOfType<SelectionMenu>();
 		Assert.Equal(0, AppController.DogNumber);
 		Hidden(menu.DogLocks[2]);
 		Shown(menu.DogLocks[1]);
 
-		menu.Click(levelButton);
+		menu.Click(GameObject.Find("Level1"));
 		Shown(menu.DogSelection);
 		Hidden(menu.LevelSelect);
 		menu.SelectDog(1);
@@ -362,10 +337,10 @@ public class FrontEndTests : World
 		Shown(menu.Loading);
 		Assert.Equal(new[] { "Ads: interstitial asked for Loading" }, Printed("Ads:"));
 		Host.Step();
-		Assert.Equal("Thieves", Application.loadedLevelName);
+		Assert.Equal("WalkThrough", Application.loadedLevelName);
 		Application.LoadLevel(1);
 		Host.Step(2);
-		menu.backBtn(0);
+		UnityEngine.Object.FindObjectOfType<SelectionMenu>().backBtn(0);
 		Host.Step();
 		Assert.Equal(0, Application.loadedLevel);
 	}

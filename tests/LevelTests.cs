@@ -2,6 +2,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Scenes;
 
 public class LevelTests : World
 {
@@ -123,7 +124,6 @@ public class LevelTests : World
 	{
 		LevelScene();
 		Time.timeScale = 1;
-		var thief = Thief();
 		ui.DogSniff();
 		dog.gameObject.SendMessage("OnTriggerStay", thief.GetComponent<Collider>());
 		Assert.Equal("Enemy", thief.tag);
@@ -154,7 +154,6 @@ public class LevelTests : World
 	{
 		LevelScene();
 		Time.timeScale = 1;
-		var thief = Thief();
 		thief.tag = "Enemy";
 		dog.enemyRun = thief.GetComponent<EnemyRunMechAnim>();
 		var touch = new Collision { gameObject = thief };
@@ -192,7 +191,6 @@ public class LevelTests : World
 	{
 		LevelScene();
 		Time.timeScale = 1;
-		var thief = Thief();
 		dog.Enemy = thief.transform;
 		dog.enemyRun = thief.GetComponent<EnemyRunMechAnim>();
 		Enter(Tagged("Sight", "EnemySight"));
@@ -298,7 +296,6 @@ public class LevelTests : World
 	public void Animator_thief_runs_facing_its_waypoint_and_falls_when_caught()
 	{
 		LevelScene();
-		var thief = Thief();
 		var run = thief.GetComponent<EnemyRunMechAnim>();
 		run.enabled = true;
 		Host.Step();

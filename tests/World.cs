@@ -6,7 +6,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
-using UnityEngine.UI;
+using static Scenes;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
@@ -23,6 +23,7 @@ public abstract class World
 	protected UIController ui;
 	protected DogScript dog;
 	protected GameManager manager;
+	protected GameObject thief;
 
 	protected World()
 	{
@@ -33,14 +34,6 @@ public abstract class World
 	}
 
 	protected string[] Printed(string start) { return output.ToString().Split('\n').Select(l => l.Trim()).Where(l => l.StartsWith(start)).ToArray(); }
-
-	protected static GameObject Obj(string name, GameObject parent = null, bool active = true)
-	{
-		var go = new GameObject(name);
-		if (parent != null) go.transform.parent = parent.transform;
-		go.SetActive(active);
-		return go;
-	}
 
 	protected static void Shown(params GameObject[] objects) { Xunit.Assert.All(objects, o => Xunit.Assert.True(o.activeSelf, o.name)); }
 	protected static void Hidden(params GameObject[] objects) { Xunit.Assert.All(objects, o => Xunit.Assert.False(o.activeSelf, o.name)); }
@@ -58,79 +51,25 @@ public abstract class World
 
 	protected static void Seconds(float seconds) { Host.Step((int)(seconds / Host.FrameTime) + 1); }
 
-	// Loads scene index of a ten-scene build list under the given name; objects made after it belong to it.
-	protected static void Level(int index, string name = "")
+	// Loads scene index of a ten-scene build list under the given name and layout; objects made after
+	// it belong to it.
+	protected static void Level(int index, string name = "", Action layout = null)
 	{
 		while (Host.Scenes.Count < 10) Host.Scenes.Add(("Scene" + Host.Scenes.Count, null));
-		Host.Scenes[index] = (name, null);
+		Host.Scenes[index] = (name, layout);
 		Application.LoadLevel(index);
 		Host.Step();
 	}
 
-	protected static GameObject Panel(string name) { var go = Obj(name, null, false); go.AddComponent<EasyTween>(); return go; }
-
-	// A level as its scene lays it out: the dog, the in-game UI, the UIController and the GameManager.
+	// Loads a level as its scene lays it out, with the UnityAds object that the menu keeps across loads.
 	protected void LevelScene(int index = 2, string name = "WalkThrough")
 	{
-		Level(index, name);
+		Level(index, name, Scenes.LevelScene);
 		Obj("UnityAds").AddComponent<UnityAdsSample>();
-		Obj("ButtonClickSound").AddComponent<AudioSource>();
-		manager = Add<GameManager>("GameManager");
-		manager.levelTime = 100;
-		manager.timerTickSound = Obj("TimerTick");
-		var inGame = Obj("UI_InGame");
-		var d = Obj("Dog");
-		d.tag = "Player";
-		d.AddComponent<Animation>();
-		d.AddComponent<AudioSource>();
-		d.AddComponent<CapsuleCollider>();
-		dog = d.AddComponent<DogScript>();
-		dog.gameManager = manager;
-		dog.UI_inGame = inGame;
-		dog.Meter = Obj("Meter", Obj("MeterBar", inGame)).AddComponent<Image>();
-		dog.arrow = Obj("Arrow", null, false);
-		dog.arrow.AddComponent<LookAt>().target = new GameObject[2];
-		dog.poppup = Obj("Popup", null, false);
-		dog.poppupText = dog.poppup.AddComponent<Text>();
-		dog.sniffButton = Obj("Sniff", inGame);
-		dog.attackButton = Obj("Attack", inGame, false);
-		dog.jumpButton = Obj("Jump", inGame);
-		dog.DogBaG = Obj("DogBag", d, false);
-		dog.goSound = Add<AudioSource>("Go");
-		dog.gotitSound = Add<AudioSource>("GotIt");
-		dog.gudjobSound = Add<AudioSource>("GoodJob");
-		ui = Add<UIController>("UIController");
-		ui.gameManager = manager;
-		ui.UI_InGame = inGame;
-		ui.CurrentLevel = 1;
-		ui.UI_PauseButton = Obj("PauseButton");
-		ui.UI_LevelObjective = Obj("Objective");
-		ui.UI_PausePanel = Panel("PausePanel");
-		ui.UI_LevelCompletePanel = Panel("SuccessPanel");
-		ui.UI_LevelFailedPanel = Panel("FailedPanel");
-		ui.cctvCamera = Obj("CctvCamera", null, false);
-		ui.endCam = Obj("EndCamera", null, false);
-		ui.Loading = Obj("Loading", null, false);
-		ui.DefuseButton = Obj("DefuseButton", null, false);
-		ui.DefuseText = Obj("DefuseText", null, false);
+		ui = UnityEngine.Object.FindObjectOfType<UIController>();
+		dog = UnityEngine.Object.FindObjectOfType<DogScript>();
+		manager = ui.gameManager;
+		thief = GameObject.Find("Thief");
 		Host.Step();
-	}
-
-	// The thief as a level lays him out: hidden among the crowd (TargetItem) until the dog sniffs him out.
-	protected static GameObject Thief()
-	{
-		var thief = Obj("Thief");
-		thief.tag = "TargetItem";
-		Obj("Bag", thief);
-		thief.AddComponent<CapsuleCollider>().enabled = false;
-		thief.AddComponent<BoxCollider>();
-		thief.AddComponent<Rigidbody>();
-		thief.AddComponent<Animator>();
-		thief.AddComponent<AudioSource>();
-		var run = thief.AddComponent<EnemyRunMechAnim>();
-		run.enabled = false;
-		run.waypoints = new[] { Tagged("Waypoint0", "Waypoint", new Vector3(0, 0, 30)).transform, Tagged("Waypoint1", "Waypoint", new Vector3(30, 0, 30)).transform };
-		run.waypoints[1].GetComponent<BoxCollider>().enabled = false;
-		return thief;
 	}
 }
