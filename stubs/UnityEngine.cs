@@ -331,11 +331,7 @@ namespace UnityEngine
 		static void Load(int index)
 		{
 			foreach (var go in objects.ToArray())
-			{
-				var root = go.transform;
-				while (root.parent != null) root = root.parent;
-				if (!root.gameObject.kept) Kill(go);
-			}
+				if (go.transform.parent == null && !go.kept) Kill(go);
 			Application.loadedLevel = index;
 			Application.loadedLevelName = Scenes[index].name;
 			Debug.Log("Scene " + index + " loaded: " + Scenes[index].name);
