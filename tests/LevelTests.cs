@@ -10,9 +10,10 @@ public class LevelTests : World
 	public void Panel_tween_plays_after_its_delay()
 	{
 		var panel = Panel("Panel");
-		var activate = Add<ActivateOnEnable>("Activate");
+		var activate = Obj("Activate", null, false).AddComponent<ActivateOnEnable>();
 		activate.delaySec = 1;
 		activate.EasyTweenStart = panel.GetComponent<EasyTween>();
+		activate.gameObject.SetActive(true);
 		Seconds(0.9f);
 		Hidden(panel);
 		Seconds(0.2f);
@@ -308,6 +309,10 @@ public class LevelTests : World
 		Assert.True(run.waypoints[1].GetComponent<BoxCollider>().enabled);
 		Host.Step();
 		Assert.Equal(45, thief.transform.eulerAngles.y, 3);
+		thief.SendMessage("OnTriggerEnter", run.waypoints[1].GetComponent<Collider>());
+		Assert.Equal(0, run.curretTargetNumber);
+		Assert.True(run.waypoints[0].GetComponent<BoxCollider>().enabled);
+		Assert.False(run.waypoints[1].GetComponent<BoxCollider>().enabled);
 
 		run.caught = true;
 		Host.Step();
@@ -367,12 +372,14 @@ public class LevelTests : World
 		Hidden(ui.UI_PauseButton);
 		Seconds(0.2f);
 		Shown(ui.UI_PauseButton, ui.UI_InGame);
+		PlayerPrefs.SetInt("Sound", 1);
 		ui.PauseGame();
 		Shown(ui.UI_PausePanel);
 		Hidden(ui.UI_InGame, ui.UI_PauseButton);
 		ui.ResumeGame();
 		Hidden(ui.UI_PausePanel);
 		Shown(ui.UI_InGame, ui.UI_PauseButton);
+		Assert.Equal(1, PlayerPrefs.GetInt("Sound"));
 		ui.LoadNextLevel();
 		Shown(ui.Loading);
 		Assert.Equal(new[] { "Ads: interstitial asked for Pause", "Ads: interstitial asked for LevelSelection" }, Printed("Ads:"));

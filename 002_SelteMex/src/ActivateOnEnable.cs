@@ -6,14 +6,13 @@ public class ActivateOnEnable : MonoBehaviour {
 public float delaySec;
 public EasyTween EasyTweenStart;
 
-	// Use this for initialization
-	void Start () {
+	void OnEnable () {
 	
 		StartCoroutine("PlayTween");
 	}
 	
 	/// <summary>
-	/// Runs once after Start, so re-enabling won't replay it.
+	/// Runs each time the object is enabled.
 	/// </summary>
 	public IEnumerator PlayTween() 
 	{

@@ -24,7 +24,7 @@ public class DefuseScript : MonoBehaviour {
 			isDefused = true;
 			uiController.LevelComplete();
 			PoliceMan.GetComponent<Animator>().SetBool("PlantBomb",false);
-			StartCoroutine(RemoveAnimator());
+			uiController.StartCoroutine(RemoveAnimator());
 			Bomb.SetActive(false);
 			defuseButton.SetActive(false);
 			gameObject.SetActive(false);

@@ -179,6 +179,7 @@ public class DogScript : MonoBehaviour {
 			{
 				Debug.Log("Ek Minute");
 				itemFound = true;
+				isSniffing = false;
 				StartCoroutine(ItemFoundBool());
 				col.transform.FindChild("Bag").transform.parent = null;
 				tempEnemy = col.gameObject;
@@ -198,6 +199,7 @@ public class DogScript : MonoBehaviour {
 			{
 				Debug.Log("Ek Minute");
 				tempBag = col.gameObject;
+				isSniffing = false;
 				StartCoroutine(BagFound());
 				
 			}

@@ -102,7 +102,9 @@ public class EnemyRunMechAnim : MonoBehaviour {
 			}
 			else
 			{
+				waypoints[curretTargetNumber].GetComponent<BoxCollider>().enabled = false;
 				curretTargetNumber = 0;
+				waypoints[curretTargetNumber].GetComponent<BoxCollider>().enabled = true;
 			}
 		}
 		if(col.gameObject.CompareTag("EscapePoint"))

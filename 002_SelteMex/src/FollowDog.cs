@@ -17,7 +17,7 @@ public class FollowDog : MonoBehaviour {
 		{
 			animator.SetFloat("speed",.3f);
 			_transform.LookAt(dog.position);
-			_transform.Translate(0,0,.1f);
+			_transform.Translate(0,0,Time.deltaTime*5f);
 			
 		}	
 		else

@@ -71,6 +71,7 @@ public class UIController : MonoBehaviour {
 	
 	public void PauseGame(){
 			AlternateAdCall.CallInterstitialAd("Pause");
+		soundtemp=PlayerPrefs.GetInt("Sound",1);
 		if(AppController.IsSound)	 {
 			buttonClickSound.audio.Play();
 		}
