@@ -1,4 +1,4 @@
-// The front end's jobs (001_part), in the order of JOBS.md.
+// Tests of the front end's scripts.
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;

@@ -1,4 +1,4 @@
-// The level's jobs (002_SelteMex), numbered as in JOBS.md.
+// Tests of the level's scripts.
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
