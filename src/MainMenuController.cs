@@ -25,7 +25,7 @@ public class MainMenuController : MonoBehaviour {
 	{
 		foreach(GameObject go in LSPanel)
 		{
-			go.GetComponent<EasyTween> ().OpenCloseObjectAnimation();;
+			go.GetComponent<EasyTween> ().OpenCloseObjectAnimation();
 		}
 	}
 
@@ -35,7 +35,7 @@ public class MainMenuController : MonoBehaviour {
 		{
 			// Every MMPanel entry needs an ActivateOnEnable component, or GetComponent returns
 			// null and this throws.
-			go.GetComponent<ActivateOnEnable> ().StartCoroutine("PlayTween");;
+			go.GetComponent<ActivateOnEnable> ().StartCoroutine("PlayTween");
 		}
 
 

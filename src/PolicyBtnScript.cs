@@ -2,10 +2,6 @@ using UnityEngine;
 
 public class PolicyBtnScript : MonoBehaviour {
 
-	public PolicyBtnScript()
-	{
-	}
-
 	public void BtnClicked()
 	{
 		Application.OpenURL("http://www.studio.example/privacy.html");
