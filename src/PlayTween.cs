@@ -20,34 +20,34 @@ public class PlayTween : MonoBehaviour {
 		if (GetComponent<TweenPosition> ()) {
 			// Needs an Image component, or this throws.
 			GetComponent<UnityEngine.UI.Image>().enabled=false;
-			TweenPosition tempTP = GetComponent<TweenPosition> ();
-			transform.position = tempTP.from;
+			TweenPosition oldTween = GetComponent<TweenPosition> ();
+			transform.position = oldTween.from;
 			GetComponent<UnityEngine.UI.Image>().enabled=true;
-			TweenPosition tempPT = gameObject.AddComponent<TweenPosition> ();
-			tempPT.from = tempTP.from;
-			tempPT.to = tempTP.to;
-			tempPT.animationCurve=tempTP.animationCurve;
-			tempPT.duration=tempTP.duration;
-			tempPT.delay=tempTP.delay;
-			tempPT.onFinished=tempTP.onFinished;
-			tempPT.PlayForward();
+			TweenPosition newTween = gameObject.AddComponent<TweenPosition> ();
+			newTween.from = oldTween.from;
+			newTween.to = oldTween.to;
+			newTween.animationCurve=oldTween.animationCurve;
+			newTween.duration=oldTween.duration;
+			newTween.delay=oldTween.delay;
+			newTween.onFinished=oldTween.onFinished;
+			newTween.PlayForward();
 			// Only the copy remains, ready to be replaced on the next enable.
-			Destroy(tempTP);
+			Destroy(oldTween);
 		}
 		if (GetComponent<TweenScale> ()) {
 			GetComponent<UnityEngine.UI.Image>().enabled=false;
-			TweenScale tempTP = GetComponent<TweenScale> ();
-			transform.localScale = tempTP.from;
+			TweenScale oldTween = GetComponent<TweenScale> ();
+			transform.localScale = oldTween.from;
 			GetComponent<UnityEngine.UI.Image>().enabled=true;
-			TweenScale tempPT = gameObject.AddComponent<TweenScale> ();
-			tempPT.from = tempTP.from;
-			tempPT.to = tempTP.to;
-			tempPT.animationCurve=tempTP.animationCurve;
-			tempPT.duration=tempTP.duration;
-			tempPT.delay=tempTP.delay;
-			tempPT.onFinished=tempTP.onFinished;
-			tempPT.PlayForward();
-			Destroy(tempTP);
+			TweenScale newTween = gameObject.AddComponent<TweenScale> ();
+			newTween.from = oldTween.from;
+			newTween.to = oldTween.to;
+			newTween.animationCurve=oldTween.animationCurve;
+			newTween.duration=oldTween.duration;
+			newTween.delay=oldTween.delay;
+			newTween.onFinished=oldTween.onFinished;
+			newTween.PlayForward();
+			Destroy(oldTween);
 		}
 	}
 }
